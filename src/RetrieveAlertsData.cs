@@ -12,7 +12,7 @@ public class RetrieveAlertsData : MonoBehaviour {
 	private string hitObjectName;
 	private GameObject camera_tra;
 	
-	private string url = "http://gsaweb.ast.cam.ac.uk/alerts/alerts.csv";
+	public string url = "http://gsaweb.ast.cam.ac.uk/alerts/alerts.csv";
 	
 	private string websiteText;
 	

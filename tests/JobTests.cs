@@ -1,0 +1,128 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+// The stand-ins keep static state: one scene, one trigger, one PlayerPrefs.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Two alerts in the server's CSV form, under its header row.
+static class Alerts {
+
+	public const string Csv = "Name,Date,RaDeg,DecDeg,AlertMag,HistMag,HistStdDev,Class,Published,Comment,TNSid\n"
+		+ "TA1,2026-12-01,13.1875,-72.8286,17.2,19.8,0.1,SN Ia,2026-12-02,Near the SMC,2026a\n"
+		+ "TA2,2026-12-03,270,30,16.5,18.0,0.2,CV,2026-12-04,Dwarf nova outburst,2026b\n";
+}
+
+public class StartButtonScriptTests {
+
+	[Fact]
+	public void GrowsWhileLookedAtAndLoadsItsLevelOnTrigger() {
+		Host.Load("StartMenu");
+		GameObject start = GameObject.Find("Start");
+		Transform label = GameObject.Find("StartLabel").transform;
+		float labelBefore = label.localScale.x;
+		Host.Look(start);
+		Assert.Equal(3.2f, start.transform.localScale.x, 3);
+		Assert.True(label.localScale.x > labelBefore);
+
+		Host.Look(GameObject.Find("HelpCanvas"));
+		Host.Trigger();
+		Assert.Equal("StartMenu", Host.scene);
+
+		Host.Look(start);
+		Host.Trigger();
+		Assert.Equal("Alerts", Host.scene);
+	}
+}
+
+public class HelpButtonScriptTests {
+
+	[Fact]
+	public void TriggerOnHelpShowsTheCanvasAndTheNextTriggerHidesIt() {
+		Host.Load("StartMenu");
+		Canvas canvas = GameObject.Find("HelpCanvas").GetComponent<Canvas>();
+		Host.Look(GameObject.Find("Help"));
+		Host.Trigger();
+		Assert.True(canvas.enabled);
+
+		Host.Look(GameObject.Find("HelpCanvas"));
+		Host.Trigger();
+		Assert.False(canvas.enabled);
+	}
+}
+
+public class MainMenuButtonScriptTests {
+
+	[Fact]
+	public void GrowsToATenthMoreWhileLookedAtAndLoadsStartMenuOnTrigger() {
+		Host.Load("LiveAlerts");
+		GameObject menu = GameObject.Find("Menu");
+		Host.Look(menu);
+		for (int i = 0; i < 60; i++) {
+			Host.Frame();
+		}
+		Assert.Equal(2.2f, menu.transform.localScale.x, 3);
+
+		Host.Trigger();
+		Assert.Equal("StartMenu", Host.scene);
+	}
+}
+
+public class StarMenuLinksTests {
+
+	[Fact]
+	public void TriggerLoadsTheSceneNamedLikeTheObjectHit() {
+		Host.Load("StarMenu");
+		Host.Look(GameObject.Find("LiveAlerts"));
+		Host.Trigger();
+		Assert.Equal("LiveAlerts", Host.scene);
+	}
+}
+
+public class RetrieveAlertsDataTests {
+
+	[Fact]
+	public void YesStoresTheDownloadedCsvAndLoadsLiveAlerts() {
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		using HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		server.Start();
+		Task.Run(() => {
+			HttpListenerContext context = server.GetContext();
+			context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(Alerts.Csv));
+			context.Response.Close();
+		});
+		Host.url = "http://127.0.0.1:" + port + "/alerts.csv";
+
+		Host.Load("Alerts");
+		Host.Look(GameObject.Find("Yes"));
+		Host.Trigger();
+		Assert.Equal(Alerts.Csv, PlayerPrefs.GetString("AlertPropertiesString"));
+		Assert.Equal("LiveAlerts", Host.scene);
+	}
+
+	[Fact]
+	public void NoLoadsLiveAlertsAndStoresNothing() {
+		PlayerPrefs.SetString("AlertPropertiesString", "");
+		Host.Load("Alerts");
+		Host.Look(GameObject.Find("No"));
+		Host.Trigger();
+		Assert.Equal("", PlayerPrefs.GetString("AlertPropertiesString"));
+		Assert.Equal("LiveAlerts", Host.scene);
+	}
+}
+
+public class InverterTests {
+
+	[Fact]
+	public void ReversesTheSkysTrianglesOnStart() {
+		Host.Load("LiveAlerts");
+		Assert.Equal(new[] { 3, 2, 0, 2, 1, 0 }, GameObject.Find("Sky").GetComponent<MeshFilter>().mesh.triangles);
+	}
+}
