@@ -55,7 +55,7 @@ public class CreateAlertObjects_Simple : MonoBehaviour {
 		
 		// The loop starts at 1, so the first row is skipped. Fields 2 and 3 hold RA and Dec in
 		// degrees.
-		string[] lines = new string[] { "0,0,0,0", "0,1,13.1875,-72.8286", "0,1,80.8917,-69.7561", "0,1,10.6792,41.2692"};
+		string[] lines = line.Trim().Split("\n"[0]);
 		
 		
 
@@ -86,6 +86,9 @@ public class CreateAlertObjects_Simple : MonoBehaviour {
 			// The prefab must sit under a Resources folder at this path. Each marker copies the
 			// camera's rotation.
 			alertObject = Instantiate(Resources.Load("GameObjects/AlertObjects/Supernova"), objectPosition, camera_tra.transform.rotation) as GameObject; 
+			alertObject.GetComponent<ObjectDetails>().objectName = lineData[0];
+			alertObject.GetComponent<ObjectDetails>().objectType = lineData[7];
+			alertObject.GetComponent<ObjectDetails>().comments = lineData[9];
 			
 			
 			

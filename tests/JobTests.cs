@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The stand-ins keep static state: one scene, one trigger, one PlayerPrefs.
@@ -124,5 +125,53 @@ public class InverterTests {
 	public void ReversesTheSkysTrianglesOnStart() {
 		Host.Load("LiveAlerts");
 		Assert.Equal(new[] { 3, 2, 0, 2, 1, 0 }, GameObject.Find("Sky").GetComponent<MeshFilter>().mesh.triangles);
+	}
+}
+
+public class CreateAlertObjects_SimpleTests {
+
+	[Fact]
+	public void PlacesOneMarkerPerDownloadedAlertWithItsDetails() {
+		PlayerPrefs.SetString("AlertPropertiesString", Alerts.Csv);
+		Host.Load("LiveAlerts");
+		ObjectDetails[] markers = Object.FindObjectsOfType<ObjectDetails>();
+		Assert.Equal(2, markers.Length);
+		foreach (ObjectDetails marker in markers) {
+			Vector3 at = marker.transform.position;
+			Assert.Equal(100, at.x * at.x + at.y * at.y + at.z * at.z, 2);
+		}
+		Assert.Equal(-9.55f, markers[0].transform.position.y, 2);
+		Assert.Equal("(8.7, 5.0, -0.0)", markers[1].transform.position.ToString());
+		Assert.Equal(new[] { "TA1", "SN Ia", "Near the SMC" }, new[] { markers[0].objectName, markers[0].objectType, markers[0].comments });
+		Assert.Equal(new[] { "TA2", "CV", "Dwarf nova outburst" }, new[] { markers[1].objectName, markers[1].objectType, markers[1].comments });
+	}
+}
+
+public class GaiaObjectsTests {
+
+	[Fact]
+	public void TriggerOnAMarkerShowsItsDetailsAndFliesThereAndAnotherTriggerGoesBack() {
+		PlayerPrefs.SetString("AlertPropertiesString", Alerts.Csv);
+		Host.Load("LiveAlerts");
+		GameObject marker = Object.FindObjectsOfType<ObjectDetails>()[1].gameObject;
+		Text name = GameObject.Find("AlertObjectNameText").GetComponent<Text>();
+		Image box = GameObject.Find("AlertCommentsBox").GetComponent<Image>();
+		Transform player = GameObject.Find("Player").transform;
+		Host.Look(marker);
+		Host.Trigger();
+		Assert.Equal("TA2", name.text);
+		Assert.Equal("CV", GameObject.Find("AlertObjectType").GetComponent<Text>().text);
+		Assert.Equal("Dwarf nova outburst", GameObject.Find("AlertObjectComments").GetComponent<Text>().text);
+		Assert.True(box.enabled);
+		Assert.Equal(5 * 0.05f, player.position.y, 3);
+		Host.Frame();
+		Assert.Equal(5 * 0.0975f, player.position.y, 3);
+
+		Host.Look(name.gameObject);
+		float selectedY = player.position.y;
+		Host.Trigger();
+		Assert.Equal(" ", name.text);
+		Assert.False(box.enabled);
+		Assert.Equal(selectedY * 0.95f, player.position.y, 3);
 	}
 }
