@@ -37,14 +37,22 @@ public class Host {
 		string command;
 		while ((command = System.Console.ReadLine()) != null) {
 			string[] words = command.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 2 && words[0] == "look") {
-				Look(Object.FindObjectsOfType<GameObject>()[int.Parse(words[1])]);
+			if (words.Length == 0) {
+				continue;
+			}
+			GameObject[] objects = Object.FindObjectsOfType<GameObject>();
+			int number;
+			if (words.Length != 2 || !int.TryParse(words[1], out number)) {
+				number = -1;
+			}
+			if (words[0] == "look" && number >= 0 && number < objects.Length) {
+				Look(objects[number]);
 			}
 			else if (words.Length == 1 && words[0] == "trigger") {
 				Trigger();
 			}
-			else if (words.Length == 2 && words[0] == "wait") {
-				for (int k = int.Parse(words[1]); k > 0; k--) {
+			else if (words[0] == "wait" && number >= 0) {
+				for (int k = number; k > 0; k--) {
 					Frame();
 				}
 			}
