@@ -62,6 +62,12 @@ public class RetrieveAlertsData : MonoBehaviour {
 		// The coroutine resumes only after the download finishes.
 		yield return www;
 		
+		// A failed download stores nothing and stays in this scene, so the stored alerts are kept.
+		if (!string.IsNullOrEmpty(www.error)){
+			Debug.Log(www.error);
+			yield break;
+		}
+		
 		websiteText = www.text;
 		
 		arrayData = websiteText.Trim().Split("\n"[0]); //create array of whole data lines delimiting when there's a separation between line breaks

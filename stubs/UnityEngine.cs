@@ -262,14 +262,15 @@ namespace UnityEngine {
 	public class WWW {
 
 		public string text = "";
+		public string error;
 
-		// Downloads before it returns; a failed download leaves text empty, as Unity's WWW does.
+		// Downloads before it returns; a failed download leaves text empty and sets error, as Unity's WWW does.
 		public WWW(string url) {
 			try {
 				text = new HttpClient().GetStringAsync(url).Result;
 			}
 			catch (Exception e) {
-				Debug.Log("WWW " + url + ": " + e.GetBaseException().Message);
+				error = url + ": " + e.GetBaseException().Message;
 			}
 		}
 	}

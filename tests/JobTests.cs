@@ -109,6 +109,22 @@ public class RetrieveAlertsDataTests {
 	}
 
 	[Fact]
+	public void YesKeepsTheStoredAlertsAndStaysWhenTheDownloadFails() {
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		PlayerPrefs.SetString("AlertPropertiesString", Alerts.Csv);
+		Host.url = "http://127.0.0.1:" + port + "/alerts.csv";
+
+		Host.Load("Alerts");
+		Host.Look(GameObject.Find("Yes"));
+		Host.Trigger();
+		Assert.Equal(Alerts.Csv, PlayerPrefs.GetString("AlertPropertiesString"));
+		Assert.Equal("Alerts", Host.scene);
+	}
+
+	[Fact]
 	public void NoLoadsLiveAlertsAndStoresNothing() {
 		PlayerPrefs.SetString("AlertPropertiesString", "");
 		Host.Load("Alerts");
