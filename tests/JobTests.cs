@@ -85,12 +85,17 @@ public class StarMenuLinksTests {
 
 public class RetrieveAlertsDataTests {
 
-	[Fact]
-	public void YesStoresTheDownloadedCsvAndLoadsLiveAlerts() {
+	static int FreePort() {
 		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 		free.Start();
 		int port = ((IPEndPoint)free.LocalEndpoint).Port;
 		free.Stop();
+		return port;
+	}
+
+	[Fact]
+	public void YesStoresTheDownloadedCsvAndLoadsLiveAlerts() {
+		int port = FreePort();
 		using HttpListener server = new HttpListener();
 		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		server.Start();
@@ -110,10 +115,7 @@ public class RetrieveAlertsDataTests {
 
 	[Fact]
 	public void YesKeepsTheStoredAlertsAndStaysWhenTheDownloadFails() {
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
+		int port = FreePort();
 		PlayerPrefs.SetString("AlertPropertiesString", Alerts.Csv);
 		Host.url = "http://127.0.0.1:" + port + "/alerts.csv";
 
